@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public enum CellMood
+    {
+        Lonely,
+        Neutral,
+        Ecstatic
+    }
+}

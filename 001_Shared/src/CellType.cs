@@ -1,0 +1,13 @@
+namespace Shared
+{
+    public enum CellType
+    {
+        BlueCell,
+        YellowCell,
+        OrangeCell,
+        GreenCell,
+        RedCell,
+        PinkCell,
+        GrayCell
+    }
+}

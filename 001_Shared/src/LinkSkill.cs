@@ -1,0 +1,17 @@
+using WeldeLor.Entity.Sprite;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Shared
+{
+	public class LinkSkill : BaseSkill
+	{
+		public LinkSkill (Texture2D texture, Vector2 position, int rowCount, int columnCount,
+		                 Sprite disabledSkill, Sprite glowSkill)
+			: base (texture, position, rowCount, columnCount, disabledSkill, glowSkill)
+		{
+			baseCellPointRequirement = 15;
+			cellPointIncreaseValue = 8;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using WeldeLor.Entity.Sprite;
+using WeldeLor.Engine.Handler;
+using WeldeLor.Engine.Handler.Timer;
+using WeldeLor.Utilities.Display;
+
+namespace Shared
+{
+    public class RestartButton : ButtonSprite
+    {
+        #region Constructors
+
+        public RestartButton(Texture2D texture, Vector2 position, int rowCount, int columnCount)
+            : base(texture, position, rowCount, columnCount)
+        {
+            Released += (sender, e) =>
+            {
+                AudioManager.Instance.SoundButton.Play();
+
+                RegisterUpdateHandler(new TimerHandler(0.2f)
+                {
+                    OnTimePassed = (GameTime) =>
+                    {
+                        NavigationManager.RestartGame();
+                        ClearUpdateHandlers();
+                    }
+                });
+            };
+        }
+
+        #endregion
+
+        #region Properties
+
+        public static bool IsClicked { get; set; }
+
+        #endregion
+    }
+}

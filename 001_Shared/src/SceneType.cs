@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public enum SceneType
+    {
+        Splash,
+        Menu,
+        Loading,
+        Game, 
+        Shop
+    }
+}

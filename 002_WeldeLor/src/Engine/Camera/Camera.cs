@@ -1,0 +1,10 @@
+namespace WeldeLor.Engine.Camera
+{
+    public class Camera
+    {
+        public Camera()
+        {
+            
+        }
+    }
+}
