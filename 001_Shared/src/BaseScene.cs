@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using WeldeLor.Engine.Handler;
 using WeldeLor.Entity;
 using WeldeLor.Entity.Scene;
-using WeldeLor.Efex;
 
 namespace Shared
 {

@@ -8,6 +8,7 @@ namespace Shared
         GreenCell,
         RedCell,
         PinkCell,
-        GrayCell
+        GrayCell,
+        None
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Xml.Serialization;
-using WeldeLor.Utilities.Serialize;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Storage;
 

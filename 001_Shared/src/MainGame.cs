@@ -36,6 +36,8 @@ namespace Shared
 			graphics = new GraphicsDeviceManager (this);
 
 			graphics.IsFullScreen = true;
+			graphics.PreferredBackBufferWidth = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width;
+			graphics.PreferredBackBufferHeight = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height;
 			graphics.SupportedOrientations = DisplayOrientation.Portrait;
 
 			Content.RootDirectory = "Content";

@@ -1,11 +1,9 @@
 using WeldeLor.Engine.Handler;
 using WeldeLor.Engine.Handler.Timer;
 using WeldeLor.Entity;
-using WeldeLor.Efex;
 using WeldeLor.Entity.Sprite;
 using WeldeLor.Entity.Scene;
 using WeldeLor.Utilities.Display;
-using WeldeLor.Utilities.Maths;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;

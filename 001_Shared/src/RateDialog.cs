@@ -1,9 +1,7 @@
 using System;
-using Android.Runtime;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Util;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;

@@ -1,5 +1,4 @@
 using WeldeLor.Game.Managers;
-using WeldeLor.Game.Scene;
 using Microsoft.Xna.Framework;
 
 namespace Shared

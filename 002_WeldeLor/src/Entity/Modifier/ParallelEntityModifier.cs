@@ -19,7 +19,7 @@ namespace WeldeLor.Entity.Modifier
         bool isModifierRegistered;
 
         // Constructors
-        public ParallelEntityModifier(IEntityModifier[] entityModifiers)
+        public ParallelEntityModifier(params IEntityModifier[] entityModifiers)
         {
             this.entityModifiers = entityModifiers;
             SetUp();

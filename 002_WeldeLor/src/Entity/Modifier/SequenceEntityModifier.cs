@@ -20,7 +20,7 @@ namespace WeldeLor.Entity.Modifier
         bool isModifierRegistered;
 
         // Constructors
-        public SequenceEntityModifier(IEntityModifier[] entityModifiers)
+        public SequenceEntityModifier(params IEntityModifier[] entityModifiers)
         {
             this.entityModifiers = entityModifiers;
             SetUp();

@@ -1,6 +1,5 @@
 using WeldeLor.Entity.Scene;
 using WeldeLor.Entity.Sprite;
-using WeldeLor.Media.Audio;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;

@@ -1,5 +1,4 @@
 using WeldeLor.Entity.Sprite;
-using WeldeLor.Media.Audio;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

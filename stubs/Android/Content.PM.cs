@@ -1,0 +1,27 @@
+// Stand-in for Android's Android.Content.PM: the enums of the [Activity] attribute (values as Android's).
+using System;
+
+namespace Android.Content.PM
+{
+	public enum LaunchMode
+	{
+		Multiple = 0,
+		SingleTop = 1,
+		SingleTask = 2,
+		SingleInstance = 3
+	}
+
+	public enum ScreenOrientation
+	{
+		Portrait = 1,
+		SensorPortrait = 7
+	}
+
+	[Flags]
+	public enum ConfigChanges
+	{
+		Keyboard = 0x10,
+		KeyboardHidden = 0x20,
+		Orientation = 0x80
+	}
+}
