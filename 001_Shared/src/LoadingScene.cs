@@ -12,6 +12,11 @@ namespace Shared
 
         #region LoadingBaseScene Overrides
 
+        public override SceneType SceneType
+        {
+            get { return SceneType.Loading; }
+        }
+
         public override void CreateScene()
         {
             RandomCellTexture = resourceManager.LoadingRandomCell;
