@@ -1364,7 +1364,7 @@ namespace Shared
 			var removedCells = 0;
 			for (var i = 0; i < 3; i++)
 			{
-				for (var j = 0; j < allCells.Count; j++)
+				for (var j = allCells.Count - 1; j >= 0; j--)
 				{
 					// Remove the destroyed cell and display a different animation
 					allCells[j].UpdateCell();
@@ -1435,7 +1435,6 @@ namespace Shared
 			if (removedCellsCount >= 6)
 			{
 				hasScored = true;
-				isSkillUsed = false;
 				matchesCount++;
 				
 				AudioManager.Instance.SoundPoint.Play();
@@ -1443,6 +1442,8 @@ namespace Shared
 			else
 				// Nothing was matched, move new cells
 				hasScored = false;
+
+			isSkillUsed = false;
 		}
 
 		private void GenerateNextCells(int cellCount)

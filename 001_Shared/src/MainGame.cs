@@ -126,6 +126,8 @@ namespace Shared
 			default:
 				break;
 			}
+
+			base.Dispose (disposing);
 		}
 
 		#endregion

@@ -35,10 +35,16 @@ namespace CellCrush.Tests
 			BindingFlags.Static | BindingFlags.NonPublic, null,
 			new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) }, null);
 
+		// MonoGame takes the first thread it saw for its only UI thread; xunit runs test classes on other threads
+		private static readonly FieldInfo uiThreadId = typeof(Game).Assembly
+			.GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.Static | BindingFlags.NonPublic);
+
 		private TimeSpan totalTime;
 
 		public GameHost()
 		{
+			uiThreadId.SetValue(null, Environment.CurrentManagedThreadId);
+
 			Activity = new MainActivity();
 			Game.Activity = Activity;
 			MainActivity.MainLayout = new FrameLayout(Activity);
