@@ -185,6 +185,7 @@ namespace Shared
 		public override void CreateScene()
 		{
 			IsTutorialMode = DataManager.LoadPlayTimes() <= 1 || OptionsLayer.IsTutorialButtonPressed;
+			OptionsLayer.IsTutorialButtonPressed = false;
 
 			if (RestartButton.IsClicked || MainMenuButton.IsClicked)
 				InstructionManager.Instance.ResetTutorial();

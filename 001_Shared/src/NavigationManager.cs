@@ -20,11 +20,6 @@ namespace Shared
 
             if (isInGame)
             {
-                // A tutorial that is left for a new game ends here
-                var gameScene = SceneManager.Instance.CurrentScene as GameScene;
-                if (gameScene != null && gameScene.IsTutorialMode)
-                    InstructionManager.Instance.ResetTutorial();
-
                 FromScene = SceneType.Game;
                 NewGameInPlace();
             }
