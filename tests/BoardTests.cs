@@ -44,10 +44,10 @@ namespace CellCrush.Tests
 		public static GameScene Play(GameHost host)
 		{
 			host.StepUntil(() => host.CurrentSceneType == SceneType.Menu);
-			host.Tap(GameHost.Field<ButtonSprite>(SceneManager.Instance.CurrentScene, "playButton"));
-			host.StepUntil(() => host.CurrentSceneType == SceneType.Game);
+			var scene = Jobs.Play(host);
+			// the scene's first updates register its touch areas
 			host.Step(2);
-			return (GameScene)SceneManager.Instance.CurrentScene;
+			return scene;
 		}
 
 		public static CellContainer At(GameScene scene, int x, int y)

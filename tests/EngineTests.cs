@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -373,13 +372,9 @@ namespace CellCrush.Tests.Engine
 	// these tests make the game but update only their own scene.
 	public class SceneTouchTests
 	{
-		private static readonly MethodInfo addTouchEvent = typeof(TouchPanel).GetMethod("AddEvent",
-			BindingFlags.Static | BindingFlags.NonPublic, null,
-			new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) }, null);
-
 		private static void Touch(Scene scene, TouchLocationState state, Vector2 position)
 		{
-			addTouchEvent.Invoke(null, new object[] { 0, state, position });
+			GameHost.AddTouch(state, position);
 			scene.OnUpdate(Frames.One);
 		}
 

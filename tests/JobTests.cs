@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
-using System.Reflection;
 using Shared;
 using WeldeLor.Entity;
 using WeldeLor.Entity.Sprite;
@@ -90,18 +89,6 @@ namespace CellCrush.Tests
 			return writer.ToString();
 		}
 
-		// A private field declared by a base class of the owner's type (GameHost.Field sees the type's own).
-		public static T BaseField<T>(object owner, string name)
-		{
-			for (var type = owner.GetType(); type != null; type = type.BaseType)
-			{
-				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return (T)field.GetValue(owner);
-			}
-			throw new MissingFieldException(owner.GetType().Name, name);
-		}
-
 		public static string View(string address)
 		{
 			return "StartActivity: action=android.intent.action.VIEW data=" + address;
@@ -119,7 +106,7 @@ namespace CellCrush.Tests
 				Assert.Equal(openTimes + 1, DataManager.LoadOpenTimes());
 				Assert.Equal(SceneType.Splash, host.CurrentSceneType);
 				var splash = Jobs.Current<SplashScene>();
-				host.StepUntil(() => Jobs.BaseField<bool>(splash, "isLoadingDone"));
+				host.StepUntil(() => GameHost.Field<bool>(splash, "isLoadingDone"));
 				Assert.Equal(SceneType.Splash, host.CurrentSceneType);
 				host.StepUntil(() => host.CurrentSceneType == SceneType.Menu);
 			}

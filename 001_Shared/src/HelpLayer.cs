@@ -1,4 +1,3 @@
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using WeldeLor.Entity;
 using WeldeLor.Entity.Sprite;

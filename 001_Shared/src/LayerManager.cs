@@ -1,3 +1,5 @@
+using WeldeLor.Entity.Scene;
+
 namespace Shared
 {
     /// <summary>
@@ -23,54 +25,44 @@ namespace Shared
 
         public void ActivateOptionsButtons(OptionsLayer optionsLayer)
         {
-            Scene.RegisterTouchArea(optionsLayer.SoundButton);
-            Scene.RegisterTouchArea(optionsLayer.MusicButton);
-            Scene.RegisterTouchArea(optionsLayer.RateButton);
-            Scene.RegisterTouchArea(optionsLayer.ShareButton);
-            Scene.RegisterTouchArea(optionsLayer.CloseButton);
+            SetTouch(true, optionsLayer.SoundButton, optionsLayer.MusicButton, optionsLayer.RateButton, optionsLayer.ShareButton, optionsLayer.CloseButton);
         }
 
         public void DeactivateOptionsButtons(OptionsLayer optionsLayer)
         {
-            Scene.UnregisterTouchArea(optionsLayer.SoundButton);
-            Scene.UnregisterTouchArea(optionsLayer.MusicButton);
-            Scene.UnregisterTouchArea(optionsLayer.RateButton);
-            Scene.UnregisterTouchArea(optionsLayer.ShareButton);
-            Scene.UnregisterTouchArea(optionsLayer.CloseButton);
+            SetTouch(false, optionsLayer.SoundButton, optionsLayer.MusicButton, optionsLayer.RateButton, optionsLayer.ShareButton, optionsLayer.CloseButton);
         }
 
         public void ActivateHelpButtons(HelpLayer helpLayer)
         {
-            Scene.RegisterTouchArea(helpLayer.MechanicsButton);
-            Scene.RegisterTouchArea(helpLayer.SkillsButton);
-            Scene.RegisterTouchArea(helpLayer.ScoringButton);
-            Scene.RegisterTouchArea(helpLayer.CellPointsButton);
-            Scene.RegisterTouchArea(helpLayer.TutorialButton);
-            Scene.RegisterTouchArea(helpLayer.CloseButton);
+            SetTouch(true, helpLayer.MechanicsButton, helpLayer.SkillsButton, helpLayer.ScoringButton, helpLayer.CellPointsButton, helpLayer.TutorialButton, helpLayer.CloseButton);
         }
 
         public void DeactivateHelpButtons(HelpLayer helpLayer)
         {
-            Scene.UnregisterTouchArea(helpLayer.MechanicsButton);
-            Scene.UnregisterTouchArea(helpLayer.SkillsButton);
-            Scene.UnregisterTouchArea(helpLayer.ScoringButton);
-            Scene.UnregisterTouchArea(helpLayer.CellPointsButton);
-            Scene.UnregisterTouchArea(helpLayer.TutorialButton);
-            Scene.UnregisterTouchArea(helpLayer.CloseButton);
+            SetTouch(false, helpLayer.MechanicsButton, helpLayer.SkillsButton, helpLayer.ScoringButton, helpLayer.CellPointsButton, helpLayer.TutorialButton, helpLayer.CloseButton);
         }
 
+        // The Twitter button is never shown, so it is not registered.
         public void ActivateAboutButtons(AboutLayer aboutLayer)
         {
-            Scene.RegisterTouchArea(aboutLayer.AboutCgButton);
-            Scene.RegisterTouchArea(aboutLayer.AboutFacebookButton);
-            Scene.RegisterTouchArea(aboutLayer.CloseButton);
+            SetTouch(true, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.CloseButton);
         }
 
         public void DeactivateAboutButtons(AboutLayer aboutLayer)
         {
-            Scene.UnregisterTouchArea(aboutLayer.AboutCgButton);
-            Scene.UnregisterTouchArea(aboutLayer.AboutFacebookButton);
-            Scene.UnregisterTouchArea(aboutLayer.CloseButton);
+            SetTouch(false, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.CloseButton);
+        }
+
+        void SetTouch(bool isTouchable, params ITouchArea[] buttons)
+        {
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                if (isTouchable)
+                    Scene.RegisterTouchArea(buttons[i]);
+                else
+                    Scene.UnregisterTouchArea(buttons[i]);
+            }
         }
 
         #endregion

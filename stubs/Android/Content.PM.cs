@@ -5,15 +5,11 @@ namespace Android.Content.PM
 {
 	public enum LaunchMode
 	{
-		Multiple = 0,
-		SingleTop = 1,
-		SingleTask = 2,
 		SingleInstance = 3
 	}
 
 	public enum ScreenOrientation
 	{
-		Portrait = 1,
 		SensorPortrait = 7
 	}
 

@@ -85,12 +85,6 @@ namespace Android.Content
 			extras[name] = value;
 			return this;
 		}
-
-		public string GetStringExtra(string name)
-		{
-			string value;
-			return extras.TryGetValue(name, out value) ? value : null;
-		}
 	}
 
 	public class DialogClickEventArgs : EventArgs

@@ -7,21 +7,18 @@ namespace Android.Views
 	[Flags]
 	public enum SystemUiFlags
 	{
-		Visible = 0,
 		Fullscreen = 4
 	}
 
 	public enum StatusBarVisibility
 	{
-		Visible = 0,
-		Hidden = 1
+		Visible = 0
 	}
 
 	public enum ViewStates
 	{
 		Visible = 0,
-		Invisible = 4,
-		Gone = 8
+		Invisible = 4
 	}
 
 	public class View : IDisposable

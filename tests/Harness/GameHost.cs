@@ -89,12 +89,18 @@ namespace CellCrush.Tests
 			Assert.True(condition(), "condition not met within " + maxSeconds + " s of game time");
 		}
 
-		// A tap as the stand-in touch screen gives it: pressed, then released, a frame each.
+		// A touch as the stand-in touch screen gives it, through MonoGame's internal TouchPanel.AddEvent.
+		public static void AddTouch(TouchLocationState state, Vector2 position)
+		{
+			addTouchEvent.Invoke(null, new object[] { 0, state, position });
+		}
+
+		// A tap: pressed, then released, a frame each.
 		public void Tap(Vector2 position)
 		{
-			addTouchEvent.Invoke(null, new object[] { 0, TouchLocationState.Pressed, position });
+			AddTouch(TouchLocationState.Pressed, position);
 			Step();
-			addTouchEvent.Invoke(null, new object[] { 0, TouchLocationState.Released, position });
+			AddTouch(TouchLocationState.Released, position);
 			Step();
 		}
 
@@ -108,10 +114,16 @@ namespace CellCrush.Tests
 			MainGame.Dispose();
 		}
 
-		// Reads a private field of one of the game's objects.
+		// Reads a private field of one of the game's objects, declared by its type or a base type.
 		public static T Field<T>(object owner, string name)
 		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+			for (var type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
 		}
 	}
 }
