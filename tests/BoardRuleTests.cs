@@ -57,6 +57,15 @@ namespace CellCrush.Tests
 				Assert.NotEmpty(path);
 				Assert.Same(m[4, 5], path[path.Count - 2]);
 				Assert.DoesNotContain(path, c => c.IsOccupied);
+
+				// a way round scattered cells, where containers already waiting in the search are reached again more cheaply
+				foreach (var c in m)
+					c.Cell = null;
+				foreach (var (i, j) in new[] { (0, 4), (0, 5), (0, 6), (0, 7), (1, 2), (1, 6), (2, 1), (2, 4), (2, 7), (3, 7), (4, 1), (5, 4), (5, 7), (5, 8), (6, 0), (7, 0), (7, 2), (7, 3), (8, 0), (8, 2) })
+					m[i, j].Cell = new Cell();
+				path = new AStarSearch(matrix, m[5, 0], m[0, 1]).PathTaken;
+				Assert.Same(m[0, 1], path.Last());
+				Assert.DoesNotContain(path, c => c.IsOccupied);
 			}
 		}
 
@@ -90,6 +99,18 @@ namespace CellCrush.Tests
 					foreach (var b in m)
 						if (a != b)
 							Assert.True(a.NeighborsWith(b) == (Vector2.Distance(a.Position, b.Position) < 1.5f * width), Name(a) + " and " + Name(b));
+
+				// with an even count of staggered columns too, each row of containers lies the same step below the one before
+				float step = m[0, 1].PositionY - m[0, 0].PositionY;
+				var even = new CellContainerMatrix(ResourceManager.Instance.SplashCellContainer, Vector2.Zero, 4, 3, -9f, 9f);
+				for (int k = 0; k < 2; k++)
+				{
+					var e = even.CellContainers;
+					for (int i = 0; i < 4; i++)
+						for (int j = 1; j < 3; j++)
+							Assert.Equal(step, e[i, j].PositionY - e[i, j - 1].PositionY, 3);
+					even.SetPosition(new Vector2(10f, 20f));
+				}
 			}
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Shared;
 using WeldeLor.Entity;
 using WeldeLor.Entity.Sprite;
@@ -100,6 +101,9 @@ namespace CellCrush.Tests
 		[Fact]
 		public void SplashLoadsToTheMenuAndCountsAnOpen()
 		{
+			// a frame before any scene is created does nothing
+			new SceneManager().Update(new GameTime());
+
 			int openTimes = DataManager.LoadOpenTimes();
 			using (var host = new GameHost())
 			{

@@ -100,9 +100,11 @@ namespace CellCrush.Tests
 				{
 					host.Tap(about.AboutCgButton);
 					host.Tap(about.AboutFacebookButton);
+					host.Tap(about.AboutTwitterButton);
 				});
 				Assert.Contains(Jobs.View("http://www.studio.example/"), links);
 				Assert.Contains(Jobs.View("https://www.facebook.com/examplegame/"), links);
+				Assert.Contains(Jobs.View("http://www.twitter.com/examplestudio"), links);
 
 				host.Tap(about.CloseButton);
 				Assert.Null(about.Parent);

@@ -53,15 +53,16 @@ namespace Shared
 					if (openNeighborNode != null && tempGScore < neighborNode.GScore) {
 						openNeighborNode.ParentNode = currentNode;
 						openNeighborNode.GScore = tempGScore;
-
-						openSet.Remove (openNeighborNode);
-						closedSet.Add (openNeighborNode);
 					}
 
 					// If we found the current neighbor in the closed list,
-					// and the cost of the new path is less than the old cost...
-					if (closedNeighborNode != null && tempGScore < neighborNode.GScore) {
+					// and the cost of the new path is less than the old cost, reopen it
+					if (closedNeighborNode != null && tempGScore < closedNeighborNode.GScore) {
+						closedNeighborNode.ParentNode = currentNode;
+						closedNeighborNode.GScore = tempGScore;
+
 						closedSet.Remove (closedNeighborNode);
+						openSet.Add (closedNeighborNode);
 					}
 
 					// If it's not found in either list...

@@ -120,6 +120,7 @@ namespace Shared
 			overlayBg.AttachChild (aboutCopyright);
 			overlayBg.AttachChild (AboutCgButton);
 			overlayBg.AttachChild (AboutFacebookButton);
+			overlayBg.AttachChild (AboutTwitterButton);
 			AttachChild (overlayBg);
 			AttachChild (CloseButton);
 		}

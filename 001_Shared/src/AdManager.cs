@@ -58,6 +58,7 @@ namespace Shared
                 if (isBannerVisible)
                 {
                     bannerAd.Visibility = ViewStates.Invisible;
+                    MainActivity.MainLayout.RemoveView(bannerAd);
                     bannerAd.Destroy();
                     isBannerVisible = false;
                 }
@@ -83,6 +84,10 @@ namespace Shared
                     interstitialAd = null;
                     isInterstitialVisible = false;
                 };
+                addListener.AdFailedToLoad += () =>
+                {
+                    isInterstitialVisible = false;
+                };
 
                 interstitialAd.AdListener = addListener;
             }
@@ -98,6 +103,9 @@ namespace Shared
             while (true)
             {
                 await Task.Delay(100);
+
+                if (!isInterstitialVisible)
+                    return;
 
                 if (interstitialAd.IsLoaded)
                     break;

@@ -7,6 +7,7 @@ namespace Shared
 		public delegate void AdLoadedEvent ();
 		public delegate void AdOpenedEvent ();
 		public delegate void AdClosedEvent ();
+		public delegate void AdFailedToLoadEvent ();
 
 		/// <summary>
 		///   AdLoaded event.
@@ -20,6 +21,10 @@ namespace Shared
 		/// AdClosed event.
 		/// </summary>
 		public event AdClosedEvent AdClosed;
+		/// <summary>
+		/// AdFailedToLoad event.
+		/// </summary>
+		public event AdFailedToLoadEvent AdFailedToLoad;
 
 		public AdMobAdListener ()
 		{
@@ -47,6 +52,14 @@ namespace Shared
 				AdClosed ();
 			}
 			base.OnAdClosed ();
+		}
+
+		public override void OnAdFailedToLoad (int errorCode)
+		{
+			if (AdFailedToLoad != null) {
+				AdFailedToLoad ();
+			}
+			base.OnAdFailedToLoad (errorCode);
 		}
 	}	
 }

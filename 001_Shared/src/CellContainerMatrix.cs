@@ -83,7 +83,7 @@ namespace Shared
 				}
 
 				startX = position.X;
-				startYOdd += cellHeight + this.spacingY;
+				startYOdd = startYEven + cellHeight + this.spacingY;
 				matrixHeight += cellHeight + this.spacingY;
 				startYEven = startYOdd;
 			}
@@ -212,6 +212,8 @@ namespace Shared
 
 		public void SetPosition(Vector2 position)
 		{
+			this.position = position;
+
 			int i;
 			int j;
 			int count = 0;
@@ -243,7 +245,7 @@ namespace Shared
 				}
 
 				startX = position.X;
-				startYOdd += cellHeight + spacingY;
+				startYOdd = startYEven + cellHeight + spacingY;
 				startYEven = startYOdd;
 			}
 		}

@@ -28,8 +28,8 @@ namespace Shared
 		/// </summary>
 		private void Initialize ()
 		{	
+			var random = new Random ();
 			OnCreateParticle = (particles) => {				
-				var random = new Random ();
 				var defaultParticle = new Particle
 				{
 					Texture = ResourceManager.Instance.WhiteParticle,

@@ -181,9 +181,8 @@ namespace Shared
 
 		private static StorageDevice GetStorageDevice ()
 		{
-			IAsyncResult asyn = StorageDevice.BeginShowSelector (null, null);
 			PlayerIndex player = PlayerIndex.One;
-			asyn = StorageDevice.BeginShowSelector (player, null, null);
+			IAsyncResult asyn = StorageDevice.BeginShowSelector (player, null, null);
 			asyn.AsyncWaitHandle.WaitOne ();
 			StorageDevice device = StorageDevice.EndShowSelector (asyn);
 			asyn.AsyncWaitHandle.Close ();

@@ -396,7 +396,7 @@ namespace Shared
 					{
 						resumeButton.ClearUpdateHandlers();
 					};
-					RegisterUpdateHandler(timer);
+					resumeButton.RegisterUpdateHandler(timer);
 				};
 
 			restartButton = new RestartButton(resourceManager.RestartButton, Screen.Center, 1, 2);
@@ -420,7 +420,7 @@ namespace Shared
 						LayerManager.Instance.ActivateOptionsButtons(optionsLayer);
 						optionsButton.ClearUpdateHandlers();
 					};
-					RegisterUpdateHandler(timer);
+					optionsButton.RegisterUpdateHandler(timer);
 				};
 
 			helpButton = new ButtonSprite(resourceManager.HelpButton, Screen.Center, 1, 2);
@@ -436,7 +436,7 @@ namespace Shared
 						LayerManager.Instance.ActivateHelpButtons(helpLayer);
 						helpButton.ClearUpdateHandlers();
 					};
-					RegisterUpdateHandler(timer);
+					helpButton.RegisterUpdateHandler(timer);
 				};
 
 			aboutButton = new ButtonSprite(resourceManager.AboutButton, Screen.Center, 1, 2);
@@ -453,7 +453,7 @@ namespace Shared
 						aboutButton.ClearUpdateHandlers();
 					};
 
-					RegisterUpdateHandler(timer);
+					aboutButton.RegisterUpdateHandler(timer);
 				};
 
 			bestDisplay = new NumberDisplay();

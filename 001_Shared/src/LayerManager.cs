@@ -43,15 +43,14 @@ namespace Shared
             SetTouch(false, helpLayer.MechanicsButton, helpLayer.SkillsButton, helpLayer.ScoringButton, helpLayer.CellPointsButton, helpLayer.TutorialButton, helpLayer.CloseButton);
         }
 
-        // The Twitter button is never shown, so it is not registered.
         public void ActivateAboutButtons(AboutLayer aboutLayer)
         {
-            SetTouch(true, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.CloseButton);
+            SetTouch(true, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.AboutTwitterButton, aboutLayer.CloseButton);
         }
 
         public void DeactivateAboutButtons(AboutLayer aboutLayer)
         {
-            SetTouch(false, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.CloseButton);
+            SetTouch(false, aboutLayer.AboutCgButton, aboutLayer.AboutFacebookButton, aboutLayer.AboutTwitterButton, aboutLayer.CloseButton);
         }
 
         void SetTouch(bool isTouchable, params ITouchArea[] buttons)

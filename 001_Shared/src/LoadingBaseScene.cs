@@ -216,7 +216,8 @@ namespace Shared
 								break;
 							}
 						} 
-						else {
+
+						if (loadingValue < 100) {
 							loadingText.TextString = loadingValue + "%";
 						}
 						loadingValue++;

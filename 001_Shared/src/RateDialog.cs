@@ -30,9 +30,9 @@ namespace Shared
 			alert.SetTitle(title);
 			alert.SetMessage(message);
 
-			alert.SetPositiveButton("Yes", (senderAlert, args) => { ClickYes(); });
+			alert.SetPositiveButton("Yes", (senderAlert, args) => { ClickYes(); tcs.SetResult(true); });
 
-			alert.SetNegativeButton("No", (senderAlert, args) => { IsNoPressed = true; });
+			alert.SetNegativeButton("No", (senderAlert, args) => { IsNoPressed = true; tcs.SetResult(false); });
 
 			alert.Create();
 			alert.Show();

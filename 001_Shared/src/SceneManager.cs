@@ -38,7 +38,8 @@ namespace Shared
 
         public override void Update(GameTime gameTime)
         {
-            currentScene.OnBackKeyPress();
+            if (currentScene != null)
+                currentScene.OnBackKeyPress();
 
             if (currentScene != null)
                 currentScene.OnUpdate(gameTime);

@@ -20,5 +20,10 @@ namespace Android.Widget
 			if (child != null)
 				children.Add(child);
 		}
+
+		public void RemoveView(View child)
+		{
+			children.Remove(child);
+		}
 	}
 }

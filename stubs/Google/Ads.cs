@@ -60,6 +60,10 @@ namespace Android.Gms.Ads
 		public virtual void OnAdClosed()
 		{
 		}
+
+		public virtual void OnAdFailedToLoad(int errorCode)
+		{
+		}
 	}
 
 	public class AdView : View

@@ -15,11 +15,6 @@ namespace Microsoft.Xna.Framework.Storage
 		{
 		}
 
-		public static IAsyncResult BeginShowSelector(AsyncCallback callback, object state)
-		{
-			return CompletedResult.Complete(new StorageDevice(), callback, state);
-		}
-
 		public static IAsyncResult BeginShowSelector(PlayerIndex player, AsyncCallback callback, object state)
 		{
 			return CompletedResult.Complete(new StorageDevice(), callback, state);
