@@ -7,7 +7,9 @@ using WeldeLor.Engine.Handler.Timer;
 using WeldeLor.Entity;
 using WeldeLor.Entity.Modifier;
 using WeldeLor.Entity.Scene;
+using WeldeLor.Entity.Scene.Background;
 using WeldeLor.Entity.Sprite;
+using WeldeLor.Test;
 using WeldeLor.Utilities.Display;
 using WeldeLor.Utilities.Pool;
 using Xunit;
@@ -150,6 +152,34 @@ namespace CellCrush.Tests.Engine
 		}
 
 		[Fact]
+		public void ZeroDurationColourChangeEndsOnTheFirstFrameKeepingTheUnchangedChannels()
+		{
+			var entity = new Entity();
+			var color = new ColorModifier(0f, new Color(255, 0, 90, 255), new Color(0, 90, 90, 255));
+			int done = 0;
+			color.EffectDone += (sender, e) => done++;
+			entity.RegisterEntityModifier(color);
+
+			Frames.Run(entity, 1);
+
+			Assert.Equal(new Color(0, 90, 90, 255), entity.Color);
+			Assert.Equal(1, done);
+		}
+
+		[Fact]
+		public void ZeroDurationMoveAlongOneAxisEndsOnTheFirstFrame()
+		{
+			var entity = new Entity();
+			var move = new MoveModifier(0f, 10f, 100f, 50f, 100f);
+			entity.RegisterEntityModifier(move);
+
+			Frames.Run(entity, 1);
+
+			Assert.Equal(new Vector2(50f, 100f), entity.Position);
+			Assert.True(move.IsEffectDone);
+		}
+
+		[Fact]
 		public void FadeInRaisesAlphaFromNothingToFull()
 		{
 			var entity = new Entity();
@@ -263,6 +293,33 @@ namespace CellCrush.Tests.Engine
 			var other = new Entity();
 			other.AttachChild(child);
 			Assert.Same(other, child.Parent);
+		}
+
+		[Fact]
+		public void DetachChildrenFreesTheChildrenToJoinAnotherParent()
+		{
+			var parent = new Entity();
+			var child = new Entity();
+			parent.AttachChild(child);
+
+			parent.DetachChildren();
+			var other = new Entity();
+			other.AttachChild(child);
+
+			Assert.Equal(0, parent.ChildCount());
+			Assert.Same(other, child.Parent);
+			Assert.Equal(1, other.ChildCount());
+		}
+
+		[Fact]
+		public void SettingOneColourChannelKeepsTheOthers()
+		{
+			var entity = new Entity { Color = new Color(10, 20, 30, 40) };
+
+			entity.Red = 200f;
+			entity.Alpha = 128f;
+
+			Assert.Equal(new Color(200, 20, 30, 128), entity.Color);
 		}
 
 		[Fact]
@@ -385,7 +442,7 @@ namespace CellCrush.Tests.Engine
 		}
 
 		// Runs the test in a game, with the game and device sizes equal so that touch and entity coordinates match.
-		private static void InGame(Action<GraphicsDevice> test)
+		internal static void InGame(Action<GraphicsDevice> test)
 		{
 			using (var host = new GameHost())
 			{
@@ -546,21 +603,108 @@ namespace CellCrush.Tests.Engine
 			});
 		}
 
-		// The skills untoggle each other with IsToggled = false; the button then shows its first frame again.
+		// A skill's release toggles it; the skills untoggle each other with IsToggled = false, and the button then shows
+		// its first frame again.
 		[Fact]
-		public void UntogglingPutsTheButtonInTheToggledStateAndTogglingReleasesIt()
+		public void TogglingPutsTheButtonInTheToggledStateAndUntogglingReleasesIt()
 		{
 			WithButton(button =>
 			{
 				Touch(button, TouchLocationState.Pressed);
 
+				button.IsToggled = true;
+				Assert.Equal(ButtonState.Toggled, button.State);
+				button.IsToggled = true;
+				Assert.Equal(ButtonState.Toggled, button.State);
+
 				button.IsToggled = false;
 				button.OnUpdate(Frames.One);
-				Assert.Equal(ButtonState.Toggled, button.State);
-				Assert.Equal(Vector2.Zero, button.Source);
-
-				button.IsToggled = true;
 				Assert.Equal(ButtonState.Released, button.State);
+				Assert.Equal(Vector2.Zero, button.Source);
+			});
+		}
+	}
+
+	public class SpriteTests
+	{
+		// A sheet of six frames side by side, 10 pixels each; a frame of 0.03 s is passed on every 1/30 s update.
+		private static void WithSixFrames(Action<AnimationSprite> test)
+		{
+			using (var host = new GameHost())
+			{
+				test(new AnimationSprite(new Texture2D(host.MainGame.GraphicsDevice, 60, 10), Vector2.Zero, 6, 1));
+			}
+		}
+
+		[Fact]
+		public void ReversingLoopBouncesWithinItsRange()
+		{
+			WithSixFrames(animation =>
+			{
+				animation.Animate(2, 4, 0.03f, true, true);
+
+				bool reachedEnd = false;
+				for (int i = 0; i < 30; i++)
+				{
+					animation.OnUpdate(Frames.One);
+					Assert.InRange(animation.CurrentTileIndex, 2, 4);
+					reachedEnd |= animation.CurrentTileIndex == 4;
+				}
+				Assert.True(reachedEnd);
+			});
+		}
+
+		[Fact]
+		public void LoopAfterPlayBetweenWrapsWithinTheNewRange()
+		{
+			WithSixFrames(animation =>
+			{
+				animation.Animate(0, 3, 0.03f, true, false);
+				animation.PlayBetween(4, 5);
+
+				for (int i = 0; i < 10; i++)
+				{
+					animation.OnUpdate(Frames.One);
+					Assert.InRange(animation.CurrentTileIndex, 4, 5);
+				}
+			});
+		}
+
+		// Five tiles 100 wide on the 320-wide screen; each frame checks that they join and span the screen.
+		[Fact]
+		public void ParallaxStripScrollingRightKeepsTheScreenCovered()
+		{
+			SceneTouchTests.InGame(gd =>
+			{
+				var background = new ParallaxBackground(new Texture2D(gd, 100, 10), Vector2.Zero, 1f) { Speed = 7f };
+
+				for (int frame = 0; frame < 100; frame++)
+				{
+					Frames.Run(background, 1);
+					var xs = Array.ConvertAll(background.Positions, position => position.X);
+					Array.Sort(xs);
+					Assert.True(xs[0] <= 0f, "frame " + frame + ": the strip starts at " + xs[0]);
+					for (int i = 1; i < xs.Length; i++)
+						Assert.True(xs[i] <= xs[i - 1] + 100f, "frame " + frame + ": gap before the tile at " + xs[i]);
+					Assert.True(xs[xs.Length - 1] + 100f >= Screen.DeviceWidth, "frame " + frame + ": the strip ends at " + (xs[xs.Length - 1] + 100f));
+				}
+			});
+		}
+
+		[Fact]
+		public void CollisionRectangleIsShownAsAnOutline()
+		{
+			SceneTouchTests.InGame(gd =>
+			{
+				var sprite = new Sprite(new Texture2D(gd, 10, 10), new Vector2(50f, 50f));
+
+				CollisionTester.ShowRectangle(sprite, Color.Red, new Entity());
+
+				var pixels = new Color[100];
+				sprite.Texture.GetData(pixels);
+				Assert.Equal(Color.Red, pixels[0]);
+				Assert.Equal(Color.Red, pixels[9 * 10 + 5]);
+				Assert.Equal(Color.Transparent, pixels[5 * 10 + 5]);
 			});
 		}
 	}

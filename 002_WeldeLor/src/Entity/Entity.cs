@@ -555,12 +555,13 @@ namespace WeldeLor.Entity
 		/// <value>The red.</value>
 		public float Red {
 			get {
-				// Each channel is read from the stored Color struct. Each setter below replaces
-				// the whole struct and copies the other three channels from the current colour.
+				// Each channel is read from the stored Color struct, from 0 to 255. Each setter below
+				// takes the same range, replaces the whole struct and copies the other three channels
+				// from the current colour.
 				return color.R;
 			}
 			set {
-				color = new Color (value, color.G, color.B, color.A);
+				color = new Color ((int)value, color.G, color.B, color.A);
 			}
 		}
 
@@ -573,7 +574,7 @@ namespace WeldeLor.Entity
 				return color.G;
 			}
 			set {
-				color = new Color (color.R, value, color.B, color.A);
+				color = new Color (color.R, (int)value, color.B, color.A);
 			}
 		}
 
@@ -586,7 +587,7 @@ namespace WeldeLor.Entity
 				return color.B;
 			}
 			set {
-				color = new Color (color.R, color.G, value, color.A);
+				color = new Color (color.R, color.G, (int)value, color.A);
 			}
 		}
 
@@ -599,7 +600,7 @@ namespace WeldeLor.Entity
 				return color.A;
 			}
 			set {
-				color = new Color (color.R, color.G, color.B, value);
+				color = new Color (color.R, color.G, color.B, (int)value);
 			}
 		}
 
@@ -805,10 +806,14 @@ namespace WeldeLor.Entity
 				return false;
 			}
 
-			// Parent is cleared before Remove runs, whatever Remove returns.
+			// Parent is cleared only when Remove finds the entity in this list.
+			if (!children.Remove (entity)) {
+				return false;
+			}
+
 			entity.Parent = null;
 
-			return children.Remove (entity);
+			return true;
 		}
 
 		/// <summary>
@@ -818,6 +823,10 @@ namespace WeldeLor.Entity
 			
 			if (children == null) {
 				return;
+			}
+
+			for (var i = 0; i < children.Count; i++) {
+				children[i].Parent = null;
 			}
 
 			// Empties the list but keeps the list object, unlike the Clear methods for handlers
@@ -1159,9 +1168,14 @@ namespace WeldeLor.Entity
 
 			if (children != null && isChildrenActive) {
 				// The loop reads children.Count on every pass rather than caching it before the
-				// loop starts.
+				// loop starts. A child that detaches itself or an earlier sibling moves the next
+				// child to its index, so the index steps back to update that child, not skip it.
 				for (var i = 0; i < children.Count; i++) {
-					children[i].OnUpdate (gameTime);
+					var child = children[i];
+					child.OnUpdate (gameTime);
+					if (i < children.Count && children[i] != child) {
+						i--;
+					}
 				}
 			}
 		}

@@ -19,7 +19,8 @@ namespace WeldeLor.Test
                 for (int y = 0; y < height; y++)
                 {
                     bool isPrint = false;
-                    for (int d = 0; d <= width; d++)
+                    // d runs over the outline's thickness, one pixel.
+                    for (int d = 0; d < 1; d++)
                     {
                         if (x == d || y == d || x == (width - 1) - d || y == (height - 1) - d)
                         {

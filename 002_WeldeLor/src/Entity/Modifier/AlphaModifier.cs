@@ -40,10 +40,10 @@ namespace WeldeLor.Entity.Modifier
             if (!this.isEffectDone)
             {
                 // The step equals (to - from) × elapsed / duration. Fading 0 to 1 over 2 s at 1/60
-                // s per frame adds 1/120 each frame and reaches 1 after 120 frames. A zero
-                // duration makes the step infinite, so when the values differ the first update
+                // s per frame adds 1/120 each frame and reaches 1 after 120 frames. A duration
+                // shorter than a frame, zero included, counts as one frame, so the first update
                 // jumps straight to the target.
-                this.alphaChangeIntensity = (float)((this.toAlpha - this.fromAlpha) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.alphaChangeIntensity = (float)((this.toAlpha - this.fromAlpha) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
                 this.alphaValue += alphaChangeIntensity;
                 if (this.isAlphaIncreasing)
                 {

@@ -43,11 +43,12 @@ namespace WeldeLor.Entity.Modifier
             {
                 // Channels are bytes, but their difference is worked out as an int, so a drop from
                 // 255 to 0 gives -255. Over 0.5 s at 1/60 s per frame that is -8.5 per frame,
-                // finished in 30 frames.
-                this.redChangeIntensity = (float)((this.toColor.R - this.fromColor.R) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
-                this.greenChangeIntensity = (float)((this.toColor.G - this.fromColor.G) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
-                this.blueChangeIntensity = (float)((this.toColor.B - this.fromColor.B) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
-                this.alphaChangeIntensity = (float)((this.toColor.A - this.fromColor.A) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                // finished in 30 frames. A duration shorter than a frame, zero included, counts as
+                // one frame, so an unchanged channel keeps a step of 0.
+                this.redChangeIntensity = (float)((this.toColor.R - this.fromColor.R) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
+                this.greenChangeIntensity = (float)((this.toColor.G - this.fromColor.G) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
+                this.blueChangeIntensity = (float)((this.toColor.B - this.fromColor.B) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
+                this.alphaChangeIntensity = (float)((this.toColor.A - this.fromColor.A) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
                 ChangeIntensity();
             }
         }

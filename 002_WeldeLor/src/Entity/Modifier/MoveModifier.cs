@@ -51,8 +51,8 @@ namespace WeldeLor.Entity.Modifier
         {
             if (!this.isEffectDone)
             {
-                this.moveXIntensity = (float)(Math.Abs(this.fromPositionX - this.toPositionX) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
-                this.moveYIntensity = (float)(Math.Abs(this.fromPositionY - this.toPositionY) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.moveXIntensity = (float)(Math.Abs(this.fromPositionX - this.toPositionX) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
+                this.moveYIntensity = (float)(Math.Abs(this.fromPositionY - this.toPositionY) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
 
                 if (this.isMoveXIncreasing)
                 {

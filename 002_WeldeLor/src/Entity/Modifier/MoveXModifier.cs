@@ -43,7 +43,7 @@ namespace WeldeLor.Entity.Modifier
         {
             if (!this.isEffectDone)
             {
-                this.moveXIntensity = (float)(Math.Abs(this.fromPositionX - this.toPositionX) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.moveXIntensity = (float)(Math.Abs(this.fromPositionX - this.toPositionX) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
 
                 if (this.isMoveXIncreasing)
                 {

@@ -43,7 +43,7 @@ namespace WeldeLor.Entity.Modifier
         {
             if (!this.isEffectDone)
             {
-                this.moveYIntensity = (float)(Math.Abs(this.fromPositionY - this.toPositionY) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.moveYIntensity = (float)(Math.Abs(this.fromPositionY - this.toPositionY) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
 
                 if (this.isMoveYIncreasing)
                 {

@@ -43,7 +43,7 @@ namespace WeldeLor.Entity.Modifier
         {
             if (!this.isEffectDone)
             {
-                this.rotationIntensity = (float)(Math.Abs(this.fromRotation - this.toRotation) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.rotationIntensity = (float)(Math.Abs(this.fromRotation - this.toRotation) / Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
 
                 if (this.isRotationIncreasing)
                 {

@@ -43,7 +43,7 @@ namespace WeldeLor.Entity.Modifier
         {
             if (!this.isEffectDone)
             {
-                this.scaleIntensity = (float)(System.Math.Abs(this.fromScale - this.toScale) / (this.duration / gameTime.ElapsedGameTime.TotalSeconds));
+                this.scaleIntensity = (float)(System.Math.Abs(this.fromScale - this.toScale) / System.Math.Max(this.duration / gameTime.ElapsedGameTime.TotalSeconds, 1));
 
                 if (this.isScaleIncreasing)
                 {

@@ -93,7 +93,7 @@ namespace WeldeLor.Entity.Sprite
 									isReturning = true;
 								}
 
-								else if (startIndex == 0)
+								else if (startIndex == endIndex - (frameCount - 1))
 								{
 									isReturning = false;
 								}
@@ -182,6 +182,7 @@ namespace WeldeLor.Entity.Sprite
 		{
 			this.startIndex = startIndex;
 			this.endIndex = endIndex;
+			frameCount = (endIndex - startIndex) + 1;
 		}
 
 		public void StopAt(int stopIndex)

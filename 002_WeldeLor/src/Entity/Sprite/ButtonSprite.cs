@@ -51,11 +51,11 @@ namespace WeldeLor.Entity.Sprite
 			{ 
 				isToggled = value;
 
-				if(isToggled && state == ButtonState.Toggled)
+				if(!isToggled && state == ButtonState.Toggled)
 				{
 					ChangeState(ButtonState.Released);
 				}
-				else if(!isToggled)
+				else if(isToggled)
 				{
 					ChangeState(ButtonState.Toggled);
 				}

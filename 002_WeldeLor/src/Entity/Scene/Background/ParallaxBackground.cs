@@ -113,17 +113,18 @@ namespace WeldeLor.Entity.Scene.Background
         }
         void MoveToRight(int index)
         {
-            if (this.positions[index].X >= scaledWidth)
+            // A tile wraps only once it lies wholly right of the device width.
+            if (this.positions[index].X >= Screen.DeviceWidth)
             {
                 int i = index + 1;
                 if (i > this.positions.Length - 1)
                 {
                     i = 0;
                 }
-                // Moving right, a tile that reaches X = scaledWidth goes to a fixed spot just left
-                // of the origin, not beside a neighbour. With 300-wide tiles, Speed 2 and equal
-                // widths, it lands at -295.
-                this.positions[index].X = -scaledWidth + (Math.Abs(this.speed) + Resolution.ScaledWidth(3.0f));
+                // The next index, wrapping from the last tile to 0, names the tile that the
+                // wrapped one is placed before, overlapping it as MoveToLeft does. With 300-wide
+                // tiles, Speed 2 and equal widths, tile 0 at 2 puts the last tile at -293.
+                this.positions[index].X = this.positions[i].X - (scaledWidth - (Math.Abs(this.speed) + Resolution.ScaledWidth(3.0f)));
             }
         }
     }
