@@ -122,9 +122,7 @@ namespace Shared
 		{
 			int dx = Math.Abs (goalNode.CellContainer.ColumnIndex - currentNode.CellContainer.ColumnIndex);
 			int dy = Math.Abs (goalNode.CellContainer.RowIndex - currentNode.CellContainer.RowIndex);
-			var heuristics = (dx + dy);
-
-			return heuristics;
+			return dx + dy;
 		}
 
 		/*********************************************************************/

@@ -131,8 +131,7 @@ namespace Shared
 		public Cell Randomize (int colorCount)
 		{
 			var cellIndex = random.Next (colorCount);
-			var cell = Generate ((CellType)cellIndex);		
-			return cell;
+			return Generate ((CellType)cellIndex);
 		}	
 	}
 }

@@ -56,7 +56,7 @@ namespace Shared
 			ResourceManager.Ready (this);
 			SceneManager.Ready (this);
 			AudioManager.Ready ();
-			Context context = (Context) MainActivity.MainLayout.Context;
+			Context context = MainActivity.MainLayout.Context;
 			AdSize adSize = AdSize.SmartBanner;
 			AdManager.Ready (adSize, new Vector2 (
 				                  Screen.DeviceWidth / 2, Screen.DeviceHeight - (adSize.GetHeightInPixels (context) / 2)), context);

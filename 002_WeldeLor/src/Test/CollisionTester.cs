@@ -8,7 +8,6 @@ namespace WeldeLor.Test
     {
         public static void ShowRectangle(Sprite sprite, Color rectangleColor, IEntity entity)
         {
-            Sprite s = sprite;
             int width = sprite.CollisionRectangle.Width;
             int height = sprite.CollisionRectangle.Height;
 
@@ -36,9 +35,9 @@ namespace WeldeLor.Test
                 }
             }
 
-            s.Texture.SetData(colors);
+            sprite.Texture.SetData(colors);
 
-            entity.AttachChild(s);
+            entity.AttachChild(sprite);
         }
     }
 }

@@ -67,7 +67,7 @@ namespace WeldeLor.Entity.Scene
                     if (touchedAreas.Count > 1)
                     {
                         IEnumerable<IEntity> touchedAreasQuery = touchedAreas.Where(x => x.IsVisible && x.IsActive == true);
-                        ITouchArea touchedArea = (ITouchArea)touchedAreasQuery.LastOrDefault(x => x.Index > -1);
+                        ITouchArea touchedArea = touchedAreasQuery.LastOrDefault(x => x.Index > -1);
 
                         if (touchedArea != null)
                         {

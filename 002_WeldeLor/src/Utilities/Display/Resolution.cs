@@ -95,8 +95,7 @@ namespace WeldeLor.Utilities.Display
             // The longer device axis picks the ratio. On a 1920 × 1080 device with an 800 × 480
             // game, size 10 gives 1920 × 10 / 800 = 24. On a square device the height ratio is
             // used.
-            float value = (Screen.DeviceWidth > Screen.DeviceHeight) ? Screen.DeviceWidth * (size / Screen.GameWidth) : Screen.DeviceHeight * (size / Screen.GameHeight);
-            return value;
+            return (Screen.DeviceWidth > Screen.DeviceHeight) ? Screen.DeviceWidth * (size / Screen.GameWidth) : Screen.DeviceHeight * (size / Screen.GameHeight);
         }
 
         /// <summary>

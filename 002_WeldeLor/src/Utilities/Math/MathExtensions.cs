@@ -10,13 +10,13 @@ namespace WeldeLor.Utilities.Math
         public static Vector2 FromPolar(float angle, float magnitude)
         {
             // For angle π/2 and magnitude 3 the result is about (0, 3).
-            return magnitude * new Vector2((float)System.Math.Cos((double)angle), (float)System.Math.Sin((double)angle));
+            return magnitude * new Vector2((float)System.Math.Cos(angle), (float)System.Math.Sin(angle));
         }
 
         public static float ToAngle(this Vector2 vector)
         {
             // The result lies between -π and π, measured from the positive X axis.
-            return (float)System.Math.Atan2((double)vector.Y, (double)vector.X);
+            return (float)System.Math.Atan2(vector.Y, vector.X);
         }
 
         public static Vector2 ScaleTo(this Vector2 vector, float length)
