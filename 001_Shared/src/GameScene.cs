@@ -391,7 +391,7 @@ namespace Shared
 			resumeButton.Released += (sender, e) =>
 				{
 					AudioManager.Instance.SoundButton.Play();
-					var timer = new TimerHandler(0.2f);
+					var timer = new TimerHandler(ButtonEffects.ReleaseDelay);
 					timer.OnTimePassed = gameTime => 
 					{
 						resumeButton.ClearUpdateHandlers();
@@ -413,7 +413,7 @@ namespace Shared
 			optionsButton.Released += (sender, e) =>
 				{
 					AudioManager.Instance.SoundButton.Play();
-					var timer = new TimerHandler(0.2f);
+					var timer = new TimerHandler(ButtonEffects.ReleaseDelay);
 					timer.OnTimePassed = gameTime =>
 					{
 						ShowLayer(optionsLayer);
@@ -429,7 +429,7 @@ namespace Shared
 			helpButton.Released += (sender, e) =>
 				{
 					AudioManager.Instance.SoundButton.Play();
-					var timer = new TimerHandler(0.2f);
+					var timer = new TimerHandler(ButtonEffects.ReleaseDelay);
 					timer.OnTimePassed = gameTime =>
 					{
 						ShowLayer(helpLayer);
@@ -445,7 +445,7 @@ namespace Shared
 			aboutButton.Released += (sender, e) =>
 				{
 					AudioManager.Instance.SoundButton.Play();
-					var timer = new TimerHandler(0.2f);
+					var timer = new TimerHandler(ButtonEffects.ReleaseDelay);
 					timer.OnTimePassed = gameTime =>
 					{
 						ShowLayer(aboutLayer);
@@ -1293,7 +1293,7 @@ namespace Shared
 			
 			if (HasSelectedCell)
 			{
-				selectedCell.Scale = 0.42f;
+				selectedCell.Scale = Cell.DefaultScale;
 				selectedCell.ClearEntityModifiers();
 
 				whiteGlow.Scale = 0.45f;
@@ -1454,7 +1454,7 @@ namespace Shared
 			for (var i = 0; i < cellCount; i++)
 			{
 				var nextCell = cellGenerator.Randomize(nextColorsCount);
-				var initialScale = new ScaleModifier(CellScaleSpeed, 0f, 0.42f);
+				var initialScale = new ScaleModifier(CellScaleSpeed, 0f, Cell.DefaultScale);
 				nextCell.RegisterEntityModifier(initialScale);
 				nextCells.Add(nextCell);
 				displayCells.Add(nextCell.CreateCopy());
@@ -1466,7 +1466,7 @@ namespace Shared
 			for (var i = 0; i < cellTypes.Length; i++)
 			{
 				var nextCell = cellGenerator.Generate(cellTypes[i]);
-				var initialScale = new ScaleModifier(CellScaleSpeed, 0f, 0.42f);
+				var initialScale = new ScaleModifier(CellScaleSpeed, 0f, Cell.DefaultScale);
 				nextCell.RegisterEntityModifier(initialScale);
 				nextCells.Add(nextCell);
 				displayCells.Add(nextCell.CreateCopy());
@@ -1528,7 +1528,7 @@ namespace Shared
 						
 						var cell = nextCells[index];
 						cell.CellId = allCells.Count;
-						cell.Scale = 0.42f;
+						cell.Scale = Cell.DefaultScale;
 						cell.Position = cellContainer.Position;
 						cell.CellContainer = cellContainer;
 						cell.IsSelected = false;
@@ -1598,7 +1598,7 @@ namespace Shared
 		public void GenerateCell(CellType cellType)
 		{
 			var nextCell = cellGenerator.Generate(cellType);
-			var initialScale = new ScaleModifier(CellScaleSpeed, 0f, 0.42f);
+			var initialScale = new ScaleModifier(CellScaleSpeed, 0f, Cell.DefaultScale);
 			nextCell.RegisterEntityModifier(initialScale);
 			nextCells.Add(nextCell);
 		}
@@ -1626,7 +1626,7 @@ namespace Shared
 						
 						var cell = nextCells[index];
 						cell.CellId = allCells.Count;
-						cell.Scale = 0.42f;
+						cell.Scale = Cell.DefaultScale;
 						cell.Position = cellContainer.Position;
 						cell.CellContainer = cellContainer;
 						cell.IsSelected = false;
@@ -1905,7 +1905,7 @@ namespace Shared
 
 				var cell = cellGenerator.Generate(gameState.AllCellsList[i]);
 				cell.CellId = allCells.Count;
-				cell.Scale = 0.42f;
+				cell.Scale = Cell.DefaultScale;
 				cell.Position = cellContainer.Position;
 				cell.CellContainer = cellContainer;
 				cell.IsSelected = false;

@@ -134,7 +134,7 @@ namespace Shared
 
 			skipAndPlayButton.Released += (object sender, EventArgs e) => {
 				AudioManager.Instance.SoundButton.Play ();
-				GameScene.RegisterUpdateHandler (new TimerHandler (0.2f) {
+				GameScene.RegisterUpdateHandler (new TimerHandler (ButtonEffects.ReleaseDelay) {
 					OnTimePassed = GameTime => {
 						skipAndPlayButton.IsReleased = false;
 						NavigationManager.PlayGame (true);
@@ -144,7 +144,7 @@ namespace Shared
 
 			nextButton.Released += (object sender, EventArgs e) => {
 				AudioManager.Instance.SoundButton.Play ();
-				GameScene.RegisterUpdateHandler (new TimerHandler (0.2f) {
+				GameScene.RegisterUpdateHandler (new TimerHandler (ButtonEffects.ReleaseDelay) {
 					OnTimePassed = GameTime => {
 						nextButton.IsReleased = false;
 						NextInstruction ();

@@ -58,7 +58,7 @@ namespace Shared
             {
                 AudioManager.Instance.SoundButton.Play();
 
-                playButton.RegisterUpdateHandler(new TimerHandler(0.2f)
+                playButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
                     OnTimePassed = (GameTime) =>
                     {
@@ -80,7 +80,7 @@ namespace Shared
             {
                 AudioManager.Instance.SoundButton.Play();
 
-                optionsButton.RegisterUpdateHandler(new TimerHandler(0.2f)
+                optionsButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
                     OnTimePassed = (GameTime) =>
                     {
@@ -97,7 +97,7 @@ namespace Shared
             {
                 AudioManager.Instance.SoundButton.Play();
 
-                helpButton.RegisterUpdateHandler(new TimerHandler(0.2f)
+                helpButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
                     OnTimePassed = (GameTime) =>
                     {
@@ -114,7 +114,7 @@ namespace Shared
             {
                 AudioManager.Instance.SoundButton.Play();
 
-                aboutButton.RegisterUpdateHandler(new TimerHandler(0.2f)
+                aboutButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
                     OnTimePassed = (GameTime) =>
                     {

@@ -18,7 +18,7 @@ namespace Shared
             {
                 AudioManager.Instance.SoundButton.Play();
 
-                RegisterUpdateHandler(new TimerHandler(0.2f)
+                RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
                     OnTimePassed = (GameTime) =>
                     {

@@ -76,10 +76,10 @@ namespace WeldeLor.Entity.Modifier
 
         private void SetUp()
         {
-            this.redValue = 0;
-            this.greenValue = 0;
-            this.blueValue = 0;
-            this.alphaValue = 0;
+            this.redValue = MinColorValue;
+            this.greenValue = MinColorValue;
+            this.blueValue = MinColorValue;
+            this.alphaValue = MinColorValue;
 
             this.increaseIntensity = 0;
 
