@@ -33,8 +33,8 @@ namespace Shared
                 bannerAd.SetX(bannerPosition.X);
                 bannerAd.SetY(bannerPosition.Y);
                 bannerAd.AdUnitId = BannerId;
-                var addListener = new AdMobAdListener();
-                addListener.AdLoaded += () =>
+                var adListener = new AdMobAdListener();
+                adListener.AdLoaded += () =>
                 {
                     if (bannerAd != null && !isBannerVisible)
                     {
@@ -44,7 +44,7 @@ namespace Shared
                     }
                 };
 
-                bannerAd.AdListener = addListener;
+                bannerAd.AdListener = adListener;
             }
 
             var request = new AdRequest.Builder();
@@ -77,19 +77,19 @@ namespace Shared
             {
                 interstitialAd = new InterstitialAd(context);
                 interstitialAd.AdUnitId = InterstitialId;
-                var addListener = new AdMobAdListener();
-                addListener.AdClosed += () =>
+                var adListener = new AdMobAdListener();
+                adListener.AdClosed += () =>
                 {
                     interstitialAd.Dispose();
                     interstitialAd = null;
                     isInterstitialVisible = false;
                 };
-                addListener.AdFailedToLoad += () =>
+                adListener.AdFailedToLoad += () =>
                 {
                     isInterstitialVisible = false;
                 };
 
-                interstitialAd.AdListener = addListener;
+                interstitialAd.AdListener = adListener;
             }
 
             isInterstitialVisible = true;

@@ -764,22 +764,22 @@ namespace Shared
 			UpdateSkill(warpSkill);
 
 			// Cell is touched
-			var selectedButton = allCells.SingleOrDefault(x => x.IsSelected == true);
-			if (selectedButton != null)
+			var touchedCell = allCells.SingleOrDefault(x => x.IsSelected == true);
+			if (touchedCell != null)
 			{
 				StopSelectAnimation();
 				DeselectCell();
 				DeselectCellContainer();
 
 				// Remember the touched cell
-				selectedCell = selectedButton;
+				selectedCell = touchedCell;
 
 				// Remember the last selected cell container
-				lastSelectedCellContainer = selectedButton.CellContainer;
+				lastSelectedCellContainer = touchedCell.CellContainer;
 
 				// Show white glow behind the selected cell
-				whiteGlow.Position = selectedButton.Position;
-				whiteGlow.Color = selectedButton.CellTint;
+				whiteGlow.Position = touchedCell.Position;
+				whiteGlow.Color = touchedCell.CellTint;
 				ShowEntity(whiteGlow);
 
 				// Play selected cell animation

@@ -135,7 +135,7 @@ namespace Shared
 			skipAndPlayButton.Released += (object sender, EventArgs e) => {
 				AudioManager.Instance.SoundButton.Play ();
 				GameScene.RegisterUpdateHandler (new TimerHandler (ButtonEffects.ReleaseDelay) {
-					OnTimePassed = GameTime => {
+					OnTimePassed = gameTime => {
 						skipAndPlayButton.IsReleased = false;
 						NavigationManager.PlayGame (true);
 					}
@@ -145,7 +145,7 @@ namespace Shared
 			nextButton.Released += (object sender, EventArgs e) => {
 				AudioManager.Instance.SoundButton.Play ();
 				GameScene.RegisterUpdateHandler (new TimerHandler (ButtonEffects.ReleaseDelay) {
-					OnTimePassed = GameTime => {
+					OnTimePassed = gameTime => {
 						nextButton.IsReleased = false;
 						NextInstruction ();
 					}

@@ -19,7 +19,7 @@ namespace Shared
 
                 RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         NavigationManager.BackToMenu();
                         ClearUpdateHandlers();

@@ -60,7 +60,7 @@ namespace Shared
 
                 playButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         NavigationManager.PlayGame(false);
                         playButton.ClearUpdateHandlers();
@@ -82,7 +82,7 @@ namespace Shared
 
                 optionsButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         ShowLayer(optionsLayer);
                         LayerManager.Instance.ActivateOptionsButtons(optionsLayer);
@@ -99,7 +99,7 @@ namespace Shared
 
                 helpButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         ShowLayer(helpLayer);
                         LayerManager.Instance.ActivateHelpButtons(helpLayer);
@@ -116,7 +116,7 @@ namespace Shared
 
                 aboutButton.RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         ShowLayer(aboutLayer);
                         LayerManager.Instance.ActivateAboutButtons(aboutLayer);

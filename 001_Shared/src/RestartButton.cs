@@ -20,7 +20,7 @@ namespace Shared
 
                 RegisterUpdateHandler(new TimerHandler(ButtonEffects.ReleaseDelay)
                 {
-                    OnTimePassed = (GameTime) =>
+                    OnTimePassed = (gameTime) =>
                     {
                         NavigationManager.RestartGame();
                         ClearUpdateHandlers();

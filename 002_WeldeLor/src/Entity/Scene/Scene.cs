@@ -101,11 +101,11 @@ namespace WeldeLor.Entity.Scene
                 return false;
             }
 
-            Rectangle touchAreaR = new Rectangle((int)touchPoint.Position.X, (int)touchPoint.Position.Y, (int)Utilities.Display.Resolution.ScaledWidth(10), (int)Utilities.Display.Resolution.ScaledHeight(10));
+            Rectangle touchRectangle = new Rectangle((int)touchPoint.Position.X, (int)touchPoint.Position.Y, (int)Utilities.Display.Resolution.ScaledWidth(10), (int)Utilities.Display.Resolution.ScaledHeight(10));
             Entity currentEntity = (Entity)touchArea;
-            Rectangle touchAreaV = currentEntity.CollisionRectangle;
+            Rectangle areaRectangle = currentEntity.CollisionRectangle;
 
-            if (touchAreaR.Intersects(touchAreaV))
+            if (touchRectangle.Intersects(areaRectangle))
             {
                 return true;
             }

@@ -117,41 +117,41 @@ namespace WeldeLor.Entity.Text
 
             Vector2 origin;
 
-            float positionX;
+            float originX;
             switch (textHorizontalAlignment)
             {
                 case TextHorizontalAlignment.Left:
-                    positionX = 0;
+                    originX = 0;
                     break;
                 case TextHorizontalAlignment.Center:
-                    positionX = Width / 2;
+                    originX = Width / 2;
                     break;
                 case TextHorizontalAlignment.Right:
-                    positionX = Width;
+                    originX = Width;
                     break;
                 default:
-                    positionX = 0;
+                    originX = 0;
                     break;
             }
 
-            float positionY;
+            float originY;
             switch (textVerticalAlignment)
             {
                 case TextVerticalAlignment.Top:
-                    positionY = 0;
+                    originY = 0;
                     break;
                 case TextVerticalAlignment.Center:
-                    positionY = Height / 2;
+                    originY = Height / 2;
                     break;
                 case TextVerticalAlignment.Bottom:
-                    positionY = Height;
+                    originY = Height;
                     break;
                 default:
-                    positionY = Height / 2;
+                    originY = Height / 2;
                     break;
             }
 
-            origin = new Vector2(positionX, positionY);
+            origin = new Vector2(originX, originY);
 
             spriteBatch.DrawString(font, textString, Position, Color, Rotation, origin, Scale, this.spriteEffects, depth);
 
